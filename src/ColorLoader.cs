@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ColorLoader : MonoBehaviour
+{
+    public int CarID;
+
+    public Color[] Colors;
+}
