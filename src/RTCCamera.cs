@@ -25,9 +25,9 @@ public class RTCCamera : MonoBehaviour
     {
      Vector3   angles = transform.eulerAngles;
 
-        x = angles.x;
+        x = angles.y;
 
-        y = angles.y;
+        y = angles.x;
 
         if (gameObject.GetComponent<Rigidbody>() != null)
 

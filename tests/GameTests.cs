@@ -7,6 +7,18 @@ using static Program;
 public class GameTests
 {
     [Fact]
+    public void CameraKeepsItsPlacedHeadingAndTurnsWithRightHalfTouches()
+    {
+        BuildScene();
+        RTCCamera rtc = cam.GetComponent<RTCCamera>();
+        Frame(Drag(400));
+        Assert.Equal(new Vector3(50, 90, 0), cam.transform.eulerAngles);
+        Assert.Equal(cam.transform.rotation * new Vector3(0, rtc.heightOffset, -rtc.distance) + car.transform.position, cam.transform.position);
+        Frame(Drag(1500));
+        Assert.Equal(new Vector3(50 - 10 * rtc.yspeed * 0.02f, 90 + 20 * rtc.xspeed * 0.02f, 0), cam.transform.eulerAngles);
+    }
+
+    [Fact]
     public void WingTakesTheSavedColour()
     {
         BuildScene();
