@@ -44,7 +44,7 @@ public class RTCCamera : MonoBehaviour
     void Update()
     {
         // Rebuilt each frame so only right-half touches turn the view at any resolution.
-        margin = new Rect(Screen.width * 0.5f, 0f, Screen.width, Screen.height * 1.0f);
+        margin = new Rect(Screen.width * 0.5f, 0f, Screen.width, Screen.height);
 
 
         int size = Input.touchCount;
