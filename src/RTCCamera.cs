@@ -18,7 +18,7 @@ public class RTCCamera : MonoBehaviour
 
     public Transform target;
 
-    private Rect margin;
+    private Rect touchArea;
 
 
     void Awake()
@@ -44,7 +44,7 @@ public class RTCCamera : MonoBehaviour
     void Update()
     {
         // Rebuilt each frame so only right-half touches turn the view at any resolution.
-        margin = new Rect(Screen.width * 0.5f, 0f, Screen.width, Screen.height);
+        touchArea = new Rect(Screen.width * 0.5f, 0f, Screen.width, Screen.height);
 
 
         int size = Input.touchCount;
@@ -56,7 +56,7 @@ public class RTCCamera : MonoBehaviour
 
             touch = Input.GetTouch(i);
 
-            if (margin.Contains(touch.position))
+            if (touchArea.Contains(touch.position))
             {
                 x += touch.deltaPosition.x * xspeed * 0.02f;
 
